@@ -233,7 +233,7 @@ namespace PribeVia {
 			this.cleanessTextUI.text = this.floatToInt(p.cleaness).ToString() + "%";
 			var degree = SaveWrapper.getString(GrowSaveKey.DEGREE_SETTING);
 			var d = GrowMasterService.Instance.getDegreeMasterFromId(degree);
-			this.degreeTextUI.text = string.Empty;
+			this.degreeTextUI.text = (d == null) ? string.Empty : d.title;
 		}
 
 		/// <summary>

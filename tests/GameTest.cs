@@ -85,6 +85,16 @@ public abstract class GameTest : IDisposable
         Host.Frame();
     }
 
+    /// <summary>Runs frames until the condition holds, for at most the given seconds of game time.</summary>
+    protected static void WaitFor(Func<bool> condition, float seconds = 10)
+    {
+        for (float t = 0; !condition(); t += 1f / 30f)
+        {
+            Assert.True(t < seconds, "waited in vain");
+            Host.Frame();
+        }
+    }
+
     protected static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
     protected static string Screen => Host.ScreenText();
     protected static GrowModel.Param Pet => UnityEngine.Object.FindObjectOfType<GrowModel>().param;

@@ -37,12 +37,37 @@ public class MasterTests : GameTest
         Assert.DoesNotContain("[ReviewButton]", Screen);
 
         SaveWrapper.setBool(GrowSaveKey.REVIEW, false);
-        Server("{}", "{\"banner_type\": \"NEND\", \"interstitial_type\": \"ADG\", \"has_reviewed\": false}");
+        Server("{}", "{\"banner_type\": \"NEND\", \"interstitial_type\": \"ADG\"}");
         Boot();
         Assert.DoesNotContain("[AppButton]", Screen);
         Assert.DoesNotContain("[ReviewButton]", Screen);
         Assert.NotNull(GameObject.Find("NendBanner(Clone)"));
         Assert.Contains("[ADG] load the interstitial", Out);
+    }
+
+    [Fact]
+    public void FeedingOnTheNextDayExtendsTheStreakTheSameDayKeepsItAndAGapResetsIt()
+    {
+        SaveTime(GrowSaveKey.START_TIME, 2.5);
+        SavePet(60);
+        SaveWrapper.setInt(GrowSaveKey.LAST_FOOD_DAYS, 2);
+        SaveWrapper.setInt(GrowSaveKey.CONTINUE_FOOD_DAYS_COUNT, 2);
+        Boot();
+        Click("FoodButton");
+        Assert.Equal(3, SaveWrapper.getInt(GrowSaveKey.CONTINUE_FOOD_DAYS_COUNT));
+        Assert.Equal(3, SaveWrapper.getInt(GrowSaveKey.LAST_FOOD_DAYS));
+        Assert.True(SaveWrapper.getBool(GrowSaveKey._DEGREE_ID_ + "continue_3"));
+
+        Boot();
+        Click("FoodButton");
+        Assert.Equal(3, SaveWrapper.getInt(GrowSaveKey.CONTINUE_FOOD_DAYS_COUNT));
+
+        SaveWrapper.setInt(GrowSaveKey.LAST_FOOD_DAYS, 1);
+        Boot();
+        Click("FoodButton");
+        Assert.Equal(0, SaveWrapper.getInt(GrowSaveKey.CONTINUE_FOOD_DAYS_COUNT));
+        Assert.Equal(3, SaveWrapper.getInt(GrowSaveKey.LAST_FOOD_DAYS));
+        Assert.Equal(3, SaveWrapper.getInt(GrowSaveKey.FOOD_COUNT));
     }
 
     [Fact]

@@ -40,6 +40,10 @@ public class TitleTests : GameTest
         Restart();
         Assert.Equal(2, SaveWrapper.getInt(GrowSaveKey._SERVER_MESSAGE_ID_ + "b"));
         Assert.DoesNotContain("hello", Screen);
+
+        Server("{}", "{}");
+        Restart();
+        Assert.DoesNotContain("MessageText", Screen);
     }
 
     [Fact]

@@ -48,6 +48,8 @@ public static class Program
                     Console.WriteLine(Host.ScreenText());
                     continue;
                 case "gui":
+                    // The audio debug panel is an inspector switch in the editor; the host turns it on.
+                    AudioService.Instance.DebugMode = true;
                     foreach (var drawn in Host.Gui(arg == "" ? null : arg)) Console.WriteLine(drawn);
                     break;
                 case "pause":

@@ -34,6 +34,7 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
+        Directory.Delete(data, true);
         Assert.DoesNotContain("Exception", Out);
     }
 

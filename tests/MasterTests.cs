@@ -154,14 +154,20 @@ public class MasterTests : GameTest
     }
 
     [Fact]
-    public void CleaningFillsCleanlinessAndRenamingShowsTheName()
+    public void CleaningFillsCleanliness()
     {
         SavePet(80, 30);
         Boot();
-        Ok();
         Click("CleanButton");
         Assert.Equal("100%", Text("CleanessText"));
+        Assert.Equal(100, SaveWrapper.getFloat(GrowSaveKey.CLEANESS_VALUE));
+    }
 
+    [Fact]
+    public void RenamingShowsTheNameAndKeepsIt()
+    {
+        Boot();
+        Ok();
         Click("NameButton");
         Assert.Contains("InputField: <あなたのゾウ>", Screen);
         GameObject.Find("InputField").GetComponent<InputField>().text = "ハナ";

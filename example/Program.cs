@@ -37,12 +37,12 @@ public static class Program
                     else field.text = arg;
                     break;
                 case "stick":
-                    var xy = arg.Split(' ').Select(s => float.TryParse(s, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var f) ? f : 0).ToArray();
-                    foreach (var bar in UnityEngine.Object.FindObjectsOfType(typeof(UnitySampleAssets.CrossPlatformInput.InputAxisScrollbar)).Cast<InputAxisScrollbar>())
+                    var xy = arg.Split(' ').Select(word => Number(word, 0)).ToArray();
+                    foreach (var bar in UnityEngine.Object.FindObjectsOfType(typeof(InputAxisScrollbar)).Cast<InputAxisScrollbar>())
                         bar.value = ((bar.axis == "Horizontal" ? xy.ElementAtOrDefault(0) : xy.ElementAtOrDefault(1)) + 1) / 2;
                     break;
                 case "wait":
-                    Host.Wait(float.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var s) ? s : 1);
+                    Host.Wait(Number(arg, 1));
                     continue;
                 case "show":
                     Console.WriteLine(Host.ScreenText());
@@ -70,4 +70,7 @@ public static class Program
             Host.Frame();
         }
     }
+
+    static float Number(string word, float fallback) =>
+        float.TryParse(word, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var f) ? f : fallback;
 }

@@ -176,9 +176,10 @@ public class MasterTests : GameTest
         Click("NameButton");
         GameObject.Find("InputField").GetComponent<InputField>().text = "ハナ";
         Click("NameInputView/YesButton");
-        Host.Wait(1);
         Assert.Equal("ハナ", Text("NameText"));
         Assert.Null(GameObject.Find("NameInputView"));
+        Click("NameButton");
+        Assert.Contains("InputField: <ハナ>", Screen);
         Boot();
         Assert.Equal("ハナ", Text("NameText"));
     }

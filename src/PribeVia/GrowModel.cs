@@ -45,6 +45,7 @@ namespace PribeVia
 
 		public void changeName(string name)
 		{
+			param.name = name;
 			_saveName(name);
 			_notify();
 		}

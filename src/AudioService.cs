@@ -7,7 +7,7 @@ using Tack;
 
 /// <summary>
 /// Two looping BGM sources take turns so one can fade out while the other fades in. A third,
-/// non-looping source plays SE. All clips share one cache keyed by clip name.
+/// non-looping source plays SE. All clips share one cache keyed by the name they were asked for.
 /// </summary>
 public class AudioService : SingletonMonoBehaviour<AudioService> {
 	public bool DebugMode = false;
@@ -87,13 +87,13 @@ public class AudioService : SingletonMonoBehaviour<AudioService> {
 				GUI.Label(new Rect(20, 30 + i++ * 20, 180, 20), "Crossfade Ratio : " + this.CrossFadeRatio.ToString("0.00"));
 
 				i = 0;
-				foreach (AudioClip clip in this.AudioClipDict.Values) {
-					var isPlaying = (CurrentAudioSource != null) && (CurrentAudioSource.clip == AudioClipDict[clip.name]);
+				foreach (string clipName in this.AudioClipDict.Keys) {
+					var isPlaying = (CurrentAudioSource != null) && (CurrentAudioSource.clip == AudioClipDict[clipName]);
 					if (GUI.Button(new Rect(20, 100 + i * 25, 40, 20), "Play")) {
-						this.PlayBgm(clip.name);
+						this.PlayBgm(clipName);
 					}
 					
-					string label = string.Format("[{0}] {1}", isPlaying ? "X" : "_", clip.name);
+					string label = string.Format("[{0}] {1}", isPlaying ? "X" : "_", clipName);
 					GUI.Label(new Rect(70, 100 + i * 25, 1000, 20), label);
 					i++;
 				}
@@ -163,6 +163,7 @@ public class AudioService : SingletonMonoBehaviour<AudioService> {
 	}
 
 	public void StopBgm() {
+		stopFadeIn();
 		if (this.CurrentAudioSource != null) {
 			this.fadeOutCoroutine = this.fadeOut(this.CurrentAudioSource, this.TimeToFade, this.CurrentAudioSource.volume, 0);
 			this.StartCoroutine(this.fadeOutCoroutine);
@@ -170,6 +171,7 @@ public class AudioService : SingletonMonoBehaviour<AudioService> {
 	}
 
 	public void StopBgmImmediately() {
+		this.StopAllCoroutines();
 		this.fadeInCoroutine = null;
 		this.fadeOutCoroutine = null;
 		foreach(var value in this.AudioSources) {
@@ -269,7 +271,7 @@ public class AudioService : SingletonMonoBehaviour<AudioService> {
 		else {
 			var clip = Resources.Load<AudioClip>("Audio/BGM/" + fileName);
 			if (clip != null) {
-				this.AudioClipDict.Add(clip.name, clip);
+				this.AudioClipDict.Add(fileName, clip);
 				return true;
 			}
 			return false;
@@ -282,7 +284,7 @@ public class AudioService : SingletonMonoBehaviour<AudioService> {
 		} else {
 			var clip = Resources.Load<AudioClip>("Audio/SE/" + fileName);
 			if (clip != null) {
-				this.AudioClipDict.Add(clip.name, clip);
+				this.AudioClipDict.Add(fileName, clip);
 				return true;
 			}
 			return false;

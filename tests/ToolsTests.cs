@@ -38,17 +38,28 @@ public class ToolsTests : GameTest
         audio.PlaySe("cry");
         Assert.DoesNotContain("sound cry", Out);
         audio.SetMuteMode(false);
+        var folder = Directory.CreateDirectory(Path.Combine(AppContext.BaseDirectory, "Resources/Audio/SE/Sub"));
+        File.WriteAllBytes(Path.Combine(folder.FullName, "drum.wav"), new byte[0]);
+        audio.PlaySe("Sub/drum");
+        Assert.Contains("[speaker] sound drum", Out);
 
         audio.DebugMode = true;
         audio.LoadSe("foot01");
         Assert.Contains("Label: [_] main", Host.Gui());
         Assert.Contains("Label: [_] foot01", Host.Gui());
+        Assert.Contains("Label: [_] Sub/drum", Host.Gui());
         Host.Gui("Play");
         Assert.True(audio.CurrentAudioSource.isPlaying);
         Assert.Contains("Label: [X] main", Host.Gui());
         Host.Gui("Stop Immediately");
         Assert.Null(audio.CurrentAudioSource);
         Assert.False(source.isPlaying);
+        audio.CrossFadeRatio = 0.5f;
+        audio.PlayBgmCrossFade("main");
+        var delayed = audio.CurrentAudioSource;
+        Host.Gui("Stop Immediately");
+        Host.Wait(2);
+        Assert.False(delayed.isPlaying);
     }
 
     [Fact]

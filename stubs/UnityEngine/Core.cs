@@ -131,6 +131,10 @@ namespace UnityEngine
         {
             foreach (var r in Engine.routines.Where(r => r.owner == this && r.body == routine)) r.done = true;
         }
+        public void StopAllCoroutines()
+        {
+            foreach (var r in Engine.routines.Where(r => r.owner == this)) r.done = true;
+        }
     }
 
     public class Transform : Component, IEnumerable

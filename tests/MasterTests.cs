@@ -284,6 +284,8 @@ public class MasterTests : GameTest
         Assert.Equal("days_1", SaveWrapper.getString(GrowSaveKey.DEGREE_SETTING));
         Click("Toggle#1");
         Assert.Equal("", Text("DegreeText"));
+        Click("Toggle#2");
+        Assert.Equal("", Text("DegreeText"));
         Click("DegreeViewCloseButton");
         Assert.Null(GameObject.Find("DegreeView"));
         Host.Wait(0.6f);

@@ -42,10 +42,13 @@ public class GrowDegreeNode : MonoBehaviour {
 
 	/// <summary>
 	/// The check mark is the selection state; selecting saves this id, deselecting deletes the
-	/// saved setting even if another title was saved.
+	/// saved setting even if another title was saved. A title not yet earned can't be selected.
 	/// </summary>
 	public void onClickToggle(){
       
+		if (!SaveWrapper.getBool (GrowSaveKey._DEGREE_ID_ + this.degreeMaster.id)) {
+			return;
+		}
 		this._toggle ();
 
 		if (this._isSelected ()) {

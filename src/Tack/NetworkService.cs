@@ -62,6 +62,7 @@ namespace Tack
             {
                 callback(null);
             }
+            www.Dispose();
         }
         class Session
         {

@@ -75,6 +75,7 @@ namespace Tack
             tex.ReadPixels(rect, 0, 0);
             tex.Apply();
             byte[] pngData = tex.EncodeToPNG();
+            Destroy(tex);
             string screenShotPath = _getRectScreenShotPath();
             File.Delete(screenShotPath);
             while (true)

@@ -7,6 +7,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -174,9 +175,10 @@ namespace UnityEngine
     /// With the setting WWW_STUB_ROOT (a folder), a URL is read from &lt;folder&gt;/&lt;host&gt;&lt;path&gt;, the query left out and
     /// a path ending in '/' reading index.json there; otherwise a real HTTP GET.
     /// </summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+        readonly CancellationTokenSource abort = new CancellationTokenSource();
         readonly Task task;
         byte[] bytes;
         public string error { get; private set; }
@@ -190,7 +192,7 @@ namespace UnityEngine
             {
                 task = Task.Run(async () =>
                 {
-                    try { bytes = await http.GetByteArrayAsync(url); }
+                    try { bytes = await http.GetByteArrayAsync(url, abort.Token); }
                     catch (Exception e) { error = e.Message; }
                 });
                 return;
@@ -201,5 +203,7 @@ namespace UnityEngine
             if (File.Exists(path)) bytes = File.ReadAllBytes(path);
             else error = "404 Not Found";
         }
+        /// <summary>Stops a download that is still running.</summary>
+        public void Dispose() => abort.Cancel();
     }
 }

@@ -154,7 +154,11 @@ namespace UnityEngine
                 c.gameObject.components.Remove(c);
                 return;
             }
-            var g = (GameObject)o;
+            if (!(o is GameObject g))
+            {
+                o.destroyed = true;
+                return;
+            }
             if (g.destroyed) return;
             foreach (var child in g.transform.children.ToList()) DestroyNow(child.gameObject);
             g.destroyed = true;

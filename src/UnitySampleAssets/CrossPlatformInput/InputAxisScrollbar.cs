@@ -20,6 +20,12 @@ namespace UnitySampleAssets.CrossPlatformInput
             onValueChanged.AddListener(HandleInput);	
         }
 
+        protected override void OnDisable()
+        {
+            base.OnDisable();
+            onValueChanged.RemoveListener(HandleInput);
+        }
+
 
         private void HandleInput(float arg0)
         {

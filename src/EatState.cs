@@ -16,7 +16,7 @@ public class EatState : ElephantState
 	private TYPE type;
 	GameObject food;
 	
-	float collapsed_time;
+	float elapsed_time;
 
 
 	public void enter(ElephantController controller)
@@ -45,11 +45,11 @@ public class EatState : ElephantState
 				break;
 				
 			case TYPE.WAIT:
-				collapsed_time += Time.deltaTime;
-				if(collapsed_time > 0.5f)
+				elapsed_time += Time.deltaTime;
+				if(elapsed_time > 0.5f)
 				{
 					// Resetting the timer lets EATING time its own 0.5 s from zero.
-					collapsed_time = 0;
+					elapsed_time = 0;
 					type = TYPE.EAT_START;
 				}
 				break;
@@ -61,12 +61,12 @@ public class EatState : ElephantState
 				break;
 				
 			case TYPE.EATING:
-				collapsed_time += Time.deltaTime;
-				if(collapsed_time > 0.5f)
+				elapsed_time += Time.deltaTime;
+				if(elapsed_time > 0.5f)
 				{
 					// The meal is counted half a second into the Eating animation.
 					controller.eat();
-					collapsed_time = 0;
+					elapsed_time = 0;
 					type = TYPE.EAT_FINISH_WAIT;
 				}
 				break;

@@ -4,23 +4,23 @@ using PribeVia;
 
 public class IdleState : ElephantState{
 
-	float state_collapsed_time;
+	float state_elapsed_time;
 
 	public IdleState(){
 	}
 
 	public void enter(ElephantController controller){
       
-		this.state_collapsed_time = 0.0f;
+		this.state_elapsed_time = 0.0f;
 		controller.setAnimation("Idle", null);
     }
 		
     public ElephantState update(ElephantController controller){
 
-    	this.state_collapsed_time += Time.deltaTime;
+    	this.state_elapsed_time += Time.deltaTime;
 		// A fresh random limit is drawn every frame, so the wait is not a fixed 5 to 15 seconds
 		// and tends toward the short end.
-		if(this.state_collapsed_time > UnityEngine.Random.Range(5.0f, 15.0f)){
+		if(this.state_elapsed_time > UnityEngine.Random.Range(5.0f, 15.0f)){
 				
 					return new NormalState();
 		}

@@ -9,13 +9,13 @@ public class NormalState : ElephantState {
 	private Vector3 targetPosition;
 	private bool is_run = false;
 
-	float state_collapsed_time;
+	float state_elapsed_time;
 
 	public void enter (ElephantController controller)
 	{
 		targetPosition = GrowAreaManager.Instance.makeRandomPosition();
 		
-		state_collapsed_time = 0.0f;
+		state_elapsed_time = 0.0f;
 
 		if(is_run)
 			controller.setAnimation ("Run");
@@ -26,11 +26,11 @@ public class NormalState : ElephantState {
 	
 	public ElephantState update (ElephantController controller)
 	{
-		state_collapsed_time += Time.deltaTime;
+		state_elapsed_time += Time.deltaTime;
 		
 		// The threshold is redrawn every frame, so idling starts at a random moment, never before
 		// 5 s and always after 15 s.
-		if(state_collapsed_time > Random.Range(5.0f, 15.0f))
+		if(state_elapsed_time > Random.Range(5.0f, 15.0f))
 			return new IdleState ();
 
 		if (JoystickWrapper.hasInput ())

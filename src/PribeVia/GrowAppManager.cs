@@ -67,14 +67,14 @@ public class GrowAppManager : MonoBehaviour {
 		dialog.message = this.growModel.param.name + "は死んでしまいました。";
 		dialog.onClick = (res) => {
 
-			GrowDialogManager.Dialog dialog2 = new GrowDialogManager.Dialog ();
-			dialog2.message = "新しく育成を再開します。";
-			dialog2.onClick = (_res) => {
+			GrowDialogManager.Dialog restartDialog = new GrowDialogManager.Dialog ();
+			restartDialog.message = "新しく育成を再開します。";
+			restartDialog.onClick = (_res) => {
 				this.growModel.reset();
 				this.reload();
 			};
 			// addHead puts the follow-up dialog in front of anything already queued.
-			Tack.SingletonMonoBehaviour<GrowDialogManager>.Instance.addHead (dialog2);
+			Tack.SingletonMonoBehaviour<GrowDialogManager>.Instance.addHead (restartDialog);
 		};
 		Tack.SingletonMonoBehaviour<GrowDialogManager>.Instance.addHead (dialog);
 	}

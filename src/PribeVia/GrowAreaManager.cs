@@ -6,14 +6,11 @@ namespace PribeVia {
 public class GrowAreaManager : SingletonMonoBehaviour<GrowAreaManager> {
 
 	GameObject area;
-	/// <summary>
-	/// Used as a tag, not as an object name, in FindWithTag.
-	/// </summary>
-	string SUPPORTER_OBJECT_NAME = "AreaSizeSupporter";
+	string SUPPORTER_TAG = "AreaSizeSupporter";
 
 	void Awake(){
 
-		this.area = GameObject.FindWithTag (this.SUPPORTER_OBJECT_NAME);
+		this.area = GameObject.FindWithTag (this.SUPPORTER_TAG);
 	}
 
 	/// <summary>
@@ -23,7 +20,7 @@ public class GrowAreaManager : SingletonMonoBehaviour<GrowAreaManager> {
 	public Vector3 getAreaMax(){
       
 		if (this.area == null) {
-			this.area = GameObject.FindWithTag (this.SUPPORTER_OBJECT_NAME);
+			this.area = GameObject.FindWithTag (this.SUPPORTER_TAG);
 			// With no area yet it retries the lookup but returns zero this call.
 			return Vector3.zero;
 		}
@@ -40,7 +37,7 @@ public class GrowAreaManager : SingletonMonoBehaviour<GrowAreaManager> {
 	public Vector3 getAreaMin(){
       
 		if (this.area == null) {
-			this.area = GameObject.FindWithTag (this.SUPPORTER_OBJECT_NAME);
+			this.area = GameObject.FindWithTag (this.SUPPORTER_TAG);
 			return Vector3.zero;
 		}
 

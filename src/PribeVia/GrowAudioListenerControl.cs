@@ -4,14 +4,14 @@ namespace PribeVia {
 // 設定SEの切り替え.
 public class GrowAudioListenerControl : MonoBehaviour {
 	
-	AudioListener auidoListener;
+	AudioListener audioListener;
 
 	void Awake () {
 		
-		this.auidoListener = GetComponent<AudioListener>();
+		this.audioListener = GetComponent<AudioListener>();
 
 		if (Tack.SingletonMonoBehaviour<GrowSettingManager>.Instance.isMute()) {
-			this.auidoListener.enabled = false;
+			this.audioListener.enabled = false;
 		}
 
 		NotificationCenter.DefaultCenter.AddObserver (this, "onChangeGrowSetting");
@@ -23,12 +23,12 @@ public class GrowAudioListenerControl : MonoBehaviour {
 	/// </summary>
 	void onChangeGrowSetting(){
       
-		this.auidoListener = GetComponent<AudioListener>();
+		this.audioListener = GetComponent<AudioListener>();
 
-		this.auidoListener.enabled = true;
+		this.audioListener.enabled = true;
 
 		if (Tack.SingletonMonoBehaviour<GrowSettingManager>.Instance.isMute()) {
-			this.auidoListener.enabled = false;
+			this.audioListener.enabled = false;
 		}
 	}
 }

@@ -7,7 +7,7 @@ public class GrowDefine : MonoBehaviour {
 	public static string SHARE_URL = "http://share.example/app";
 
 	public static string IOS_APP_ID = "YOUR_IOS_APP_ID";
-	public static string ANDROIND_APP_ID = "YOUR_ANDROID_APP_ID";
+	public static string ANDROID_APP_ID = "YOUR_ANDROID_APP_ID";
 
 	public static float ADJUST_SPEED = 1.0f;
 
@@ -39,7 +39,7 @@ public class GrowDefine : MonoBehaviour {
 	/// Built once from the app ID when the class loads, so a later change to the ID is not
 	/// reflected.
 	/// </summary>
-	public static string STORE_URL = "https://play.google.com/store/apps/details?id=" + ANDROIND_APP_ID;
+	public static string STORE_URL = "https://play.google.com/store/apps/details?id=" + ANDROID_APP_ID;
 }
 
 }

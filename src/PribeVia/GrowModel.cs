@@ -78,11 +78,11 @@ namespace PribeVia
 		{
 			// Deletes every save key whose GrowSaveKey field name does not start with an
 			// underscore. Underscore-prefixed fields such as the sound setting survive a reset.
-			var states = typeof(GrowSaveKey).GetFields(BindingFlags.Public | BindingFlags.Static).Select((f) => f.Name).ToArray();
-			foreach(var key in states) {
-				if(key.IndexOf("_") != 0) {
-					var _key = typeof(GrowSaveKey).GetField(key, BindingFlags.Public | BindingFlags.Static).GetValue(typeof(GrowSaveKey)).ToString();
-					Tack.SaveWrapper.deleteKey(_key);
+			var fieldNames = typeof(GrowSaveKey).GetFields(BindingFlags.Public | BindingFlags.Static).Select((f) => f.Name).ToArray();
+			foreach(var fieldName in fieldNames) {
+				if(fieldName.IndexOf("_") != 0) {
+					var key = typeof(GrowSaveKey).GetField(fieldName, BindingFlags.Public | BindingFlags.Static).GetValue(typeof(GrowSaveKey)).ToString();
+					Tack.SaveWrapper.deleteKey(key);
 				}
 			}
 		}

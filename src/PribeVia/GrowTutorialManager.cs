@@ -49,14 +49,14 @@ namespace PribeVia
 				// reminders from the fullness at that moment, and the walk suggestion follows 3
 				// seconds later.
 				dialog.onClick = (res) => {
-					var _dialog = new GrowDialogManager.Dialog();
-					_dialog.message = "忘れないようにおなかがすいたら通知しますね！";
+					var noticeDialog = new GrowDialogManager.Dialog();
+					noticeDialog.message = "忘れないようにおなかがすいたら通知しますね！";
 
-					_dialog.onClick = (_res) => {
+					noticeDialog.onClick = (_res) => {
 						GrowPush.setGrowNotifications(growModel.param);
 						_osanpoDialog();
 					};
-					GrowDialogManager.Instance.addTail(_dialog);
+					GrowDialogManager.Instance.addTail(noticeDialog);
 				};
 				GrowDialogManager.Instance.addTail(dialog);
 			}

@@ -168,10 +168,10 @@ namespace PribeVia {
 				}));
 				break;
 			case "ReviewButton":
-				var dialog1 = GrowDialogManager.create();
-				dialog1.message = "ストアでレビューをお願いします！";
-				dialog1.type = GrowDialogManager.TYPE.SELECT;
-				dialog1.onClick = (bool res) => {
+				var reviewDialog = GrowDialogManager.create();
+				reviewDialog.message = "ストアでレビューをお願いします！";
+				reviewDialog.type = GrowDialogManager.TYPE.SELECT;
+				reviewDialog.onClick = (bool res) => {
 					if(res) {
 						// The flag is saved before opening the store. Awake and
 						// onServerSwitchModel read it to keep the button hidden from then on.
@@ -181,21 +181,21 @@ namespace PribeVia {
 						// The thanks dialog comes 5 s later. addHead puts it ahead of any dialogs
 						// already queued.
 						StartCoroutine(_wait(5, () => {
-							var dialog2 = GrowDialogManager.create();
-							dialog2.message = "レビューありがとうございます！えさにバナナが追加されました！";
-							dialog2.type = GrowDialogManager.TYPE.SINGLE;
-							GrowDialogManager.Instance.addHead(dialog2);
+							var thanksDialog = GrowDialogManager.create();
+							thanksDialog.message = "レビューありがとうございます！えさにバナナが追加されました！";
+							thanksDialog.type = GrowDialogManager.TYPE.SINGLE;
+							GrowDialogManager.Instance.addHead(thanksDialog);
 						}));
 					}
 				};
-				GrowDialogManager.Instance.addTail(dialog1);
+				GrowDialogManager.Instance.addTail(reviewDialog);
 				AudioService.Instance.PlaySe("button");
 				break;
 			case "ResetButton":
-				var dialog3 = GrowDialogManager.create();
-				dialog3.message = "称号データも含めてすべてのデータがリセットされます。リセットしますか？";
-				dialog3.type = GrowDialogManager.TYPE.SELECT;
-				dialog3.onClick = (bool res) => {
+				var resetDialog = GrowDialogManager.create();
+				resetDialog.message = "称号データも含めてすべてのデータがリセットされます。リセットしますか？";
+				resetDialog.type = GrowDialogManager.TYPE.SELECT;
+				resetDialog.onClick = (bool res) => {
 					if(res) {
 						// This wipes every saved key, including titles and the review and tutorial
 						// flags, before the app reloads.
@@ -203,7 +203,7 @@ namespace PribeVia {
 						this.appManager.reload();
 					}
 				};
-				GrowDialogManager.Instance.addTail(dialog3);
+				GrowDialogManager.Instance.addTail(resetDialog);
 				AudioService.Instance.PlaySe("button");
 				break;
 			}

@@ -219,8 +219,7 @@ public class ElephantController : AnimalBaseController
 	
 	Vector3 _getNosePosition()
 	{
-		Vector3 pos = nose.transform.position;
-		return pos;
+		return nose.transform.position;
 	}
 	
 	void _notify() {

@@ -26,9 +26,6 @@ public class IdleState : ElephantState{
 		}
 
 
-      float x = Tack.JoystickWrapper.GetAxisRaw ("Horizontal");
-      float y = Tack.JoystickWrapper.GetAxisRaw ("Vertical");
-
 			// Any joystick input leaves idle for FreeState, unless the timer moved on first this
 			// frame.
 			if(Tack.JoystickWrapper.hasInput()){

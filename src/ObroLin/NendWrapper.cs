@@ -14,9 +14,7 @@ namespace ObroLin {
         // Launch Interstitial Ad
         public static void initInterstitial() {
             // 広告枠作る処理
-            var api_key = NendWrapper.API_KEY;
-            var spot_id = NendWrapper.SPOT_ID;
-            NendUnityPlugin.AD.NendAdInterstitial.Instance.Load(api_key, spot_id);
+            NendUnityPlugin.AD.NendAdInterstitial.Instance.Load(API_KEY, SPOT_ID);
 
             // NOTE: このメソッドはコールされなければ広告は表示されませんので、実行してください。
         }

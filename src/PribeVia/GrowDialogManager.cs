@@ -103,9 +103,7 @@ public class GrowDialogManager : SingletonMonoBehaviour<GrowDialogManager> {
 	GameObject _instantiate(){
       
 		GameObject prefab = Resources.Load<GameObject>("UIs/DialogView");
-		GameObject obj = GameObject.Instantiate (prefab);
-		
-		return obj;
+		return GameObject.Instantiate (prefab);
 	}
 
 	void _check(){

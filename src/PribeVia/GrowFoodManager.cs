@@ -56,8 +56,7 @@ namespace PribeVia
 
 		private GameObject _getMostNearFood(Vector3 position)
 		{
-			var n = foods[0];
-			return n;
+			return foods[0];
 		}
 
 		private GameObject _getPrefab()
@@ -72,8 +71,7 @@ namespace PribeVia
 				}
 			}
 
-			var prefab = prefabs[UnityEngine.Random.Range(0, prefabs.Count)];
-			return prefab;
+			return prefabs[UnityEngine.Random.Range(0, prefabs.Count)];
 		}
 	}
 }

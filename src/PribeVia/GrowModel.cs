@@ -137,8 +137,7 @@ namespace PribeVia
 			var min_max_diff = size_max - size_min;
 			var a = min_max_diff / size_span;
 			var lifeTime = _getLifeTimeSaved();
-			var size_ = lifeTime * a;
-			var size = size_ + size_min;
+			var size = lifeTime * a + size_min;
 			size = Mathf.Clamp(size, size_min, size_max);
 			return size;
 		}
@@ -155,8 +154,7 @@ namespace PribeVia
 			var min_max_diff = scale_max - scale_min;
 			var a = min_max_diff / size_span;
 			var lifeTime = _getLifeTimeSaved();
-			var scale_ = lifeTime * a;
-			var scale = scale_ + scale_min;
+			var scale = lifeTime * a + scale_min;
 			scale = Mathf.Clamp(scale, scale_min, scale_max);
 			return scale;
 		}

@@ -30,8 +30,7 @@ namespace PribeVia
 			if(growModel.param.last_size > 0 && growModel.param.size - growModel.param.last_size > 0.01f) {
 				var diff = growModel.param.size - growModel.param.last_size;
 				var ticker = new GrowTickerManager.Ticker();
-				var s = diff.ToString();
-				ticker.message = "前回より" + s + GrowDefine.SIZE_UNIT + "大きくなりました！";
+				ticker.message = "前回より" + diff.ToString() + GrowDefine.SIZE_UNIT + "大きくなりました！";
 				GrowTickerManager.Instance.addHead(ticker);
 			}
 

@@ -47,7 +47,7 @@ namespace PribeVia
 			// as the start point for sliding in and the end point for sliding out.
 			tickerButtonRect.localPosition = new Vector2(CANVAS_WIDTH, tickerButtonRect.localPosition.y);
 			tickerButtonPos = tickerButtonRect.localPosition;
-			tickerButtonSize = (Vector3)tickerButtonRect.sizeDelta;
+			tickerButtonSize = tickerButtonRect.sizeDelta;
 			tickerButtonUI = tickerButton.GetComponent<UnityEngine.UI.Button>();
 			iconUI = icon.GetComponent<UnityEngine.UI.Image>();
 			tickerTextUI = tickerButton.FindChild("Text").GetComponent<UnityEngine.UI.Text>();
@@ -77,8 +77,7 @@ namespace PribeVia
 		private GameObject _instantiate()
 		{
 			var prefab = Resources.Load<GameObject>("UIs/TickerButton");
-			var o = Instantiate(prefab) as GameObject;
-			return o;
+			return Instantiate(prefab);
 		}
 
 		private void _check()

@@ -128,8 +128,7 @@ namespace PribeVia {
 				break;
 			case "NameButton":
 				this.nameInputView.gameObject.SetActive(true);
-				var n = this.growModel.param.name;
-                this.nameInputView.FindChild("InputField").GetComponent<InputField>().text = n;
+                this.nameInputView.FindChild("InputField").GetComponent<InputField>().text = this.growModel.param.name;
 				AudioService.Instance.PlaySe("button");
 				break;
 			case "WatchButton":
@@ -268,7 +267,7 @@ namespace PribeVia {
 			var container = degreeView.FindChild("ScrollView/Container");
 			var prefab = Resources.Load<GameObject>("UIs/DegreeNode");
 			foreach(var i in list) {
-				var o = Instantiate(prefab) as GameObject;
+				var o = Instantiate(prefab);
 				o.GetComponent<GrowDegreeNode>().init(i);
 				o.transform.SetParent(container, false);
 			}

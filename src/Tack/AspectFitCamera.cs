@@ -37,8 +37,7 @@ namespace Tack
             {
                 return;
             }
-            GameObject gameObject = Instantiate(backgroundCameraPrefab) as GameObject;
-            _backgroundCamera = gameObject.GetComponent<Camera>();
+            _backgroundCamera = Instantiate(backgroundCameraPrefab).GetComponent<Camera>();
         }
         /// <summary>
         /// Fits the target ratio inside the screen. With 9:16 on a 1536x2048 screen, 1.778 &gt;

@@ -18,7 +18,7 @@ namespace Tack
         /// </summary>
         public static int getInt(string key)
         {
-            return PlayerPrefs.GetInt(key); ;
+            return PlayerPrefs.GetInt(key);
         }
         public static int getInt(string key, int i)
         {
